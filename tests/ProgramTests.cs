@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -36,6 +35,6 @@ public class ProgramTests
     [Fact]
     public void MissingPnputilShowsStartFailure()
     {
-        Assert.Contains(new Win32Exception(2).Message, Run(SystemPath)[1]);
+        Assert.Contains(new System.ComponentModel.Win32Exception(2).Message, Run(SystemPath)[1]);
     }
 }
