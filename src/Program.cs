@@ -26,10 +26,11 @@ namespace Sgx_Install
 
                 p.StartInfo = psi;
                 p.Start();
-                // Reading to the end before WaitForExit keeps a full output pipe from blocking
+                // Reading both streams to the end before WaitForExit keeps a full pipe from blocking
                 // both processes.
+                var error = p.StandardError.ReadToEndAsync();
                 string output = p.StandardOutput.ReadToEnd();
-                MessageBox.Show(output, "SGX Install");
+                MessageBox.Show(output + error.Result, "SGX Install");
 
                 p.WaitForExit();
 
